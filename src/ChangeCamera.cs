@@ -11,12 +11,13 @@ public class ChangeCamera : MonoBehaviour
 
     void OnEnable()
     {
-       
+        AuxAutoAcceleration.VehicleSpawned += Init;
         GetComponent<Button>().onClick.AddListener(Change);
     }
 
-    void Ondisable()
+    void OnDisable()
     {
+        AuxAutoAcceleration.VehicleSpawned -= Init;
     }
 
     public void Init()

@@ -13,6 +13,11 @@ public class MirrorSetter : MonoBehaviour
     public GameObject lineasSalidaContainer;
     public GameObject lineasSalidaMirrorContainer;
 
+    void Start()
+    {
+        Init();
+    }
+
     // Use this for initialization
     public void Init()
     {

@@ -169,7 +169,7 @@ public static class Scenes
         GameObject camera = Go("Main Camera");
         camera.AddComponent<Camera>();
         camera.AddComponent<PlayerCamera>();
-        Go("Race Manager").AddComponent<RaceManager>();
+        RaceManager race = Go("Race Manager").AddComponent<RaceManager>();
 
         GameObject track = Go("Track");
         track.AddComponent<StageManager>().stagesSetup = new List<StageManager.Stage>
@@ -178,8 +178,8 @@ public static class Scenes
             new StageManager.Stage { stageName = "Desert Mirror", mirrorMode = true }
         };
         MirrorSetter mirror = track.AddComponent<MirrorSetter>();
-        mirror.pathContainer = Go("Path", track).transform;
-        mirror.spawnContainer = Go("Spawn Points", track).transform;
+        mirror.pathContainer = race.pathContainer = Go("Path", track).transform;
+        mirror.spawnContainer = race.spawnpointContainer = Go("Spawn Points", track).transform;
         mirror.pathMirrorContainer = Go("Path Mirror", track, false).transform;
         mirror.spawnMirrorContainer = Go("Spawn Points Mirror", track, false).transform;
         mirror.lineasSalidaContainer = Go("Start Lines", track);

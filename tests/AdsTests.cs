@@ -75,7 +75,7 @@ public class AdsTests : GameTest
     public void BannerFallsToTheNextReadyNetwork()
     {
         StartGame();
-        Adman.instance.ShowBanner(); // AdMob's banner is not made until 2 s after start
+        new GameObject("Ad Buttons").AddComponent<AdmanButtons>().ShowBanner(); // AdMob's banner is made 2 s after start
 
         Assert.Equal(AdmanReader.networks.appodeal, Adman.instance.GetCurrentBanner());
         Assert.True(Appodeal.bannerOnScreen);

@@ -91,7 +91,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void CarouselWithoutEnoughMoneyOpensTheCoinsPopUps()
+    public void CarouselOpensTheCoinsPopUpsUntilThereIsEnoughMoney()
     {
         StartGame();
         GuiManager.coins = 299;
@@ -102,6 +102,11 @@ public class MenuTests : GameTest
         Assert.True(Shown("Hard Coins PopUp"));
         Assert.Equal(299, GuiManager.coins);
         Assert.False(Scenes.viper.unlocked);
+
+        GuiManager.hardCoins = 30;
+        Host.Press("Unlock Hard Coins");
+        Assert.Equal((299, 0), (GuiManager.coins, GuiManager.hardCoins));
+        Assert.True(Scenes.viper.unlocked && Scenes.viper.selected);
     }
 
     [Fact]

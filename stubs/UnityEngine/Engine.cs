@@ -25,8 +25,6 @@ namespace UnityEngine
         {
             return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).FirstOrDefault();
         }
-
-        public override string ToString() => name;
     }
 
     public class ScriptableObject : Object
@@ -147,13 +145,12 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
     }
 
     // Host side: not Unity API, the least that lets a program play the host's part.
     public static class Host
     {
-        public const float frameTime = 0.05f;
+        private const float frameTime = 0.05f;
         private static bool loading;
         private static int frame;
         private static double clock;
@@ -203,8 +200,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.deltaTime = frameTime * Time.timeScale;
-            clock += Time.deltaTime;
+            clock += frameTime * Time.timeScale;
             Time.time = (float)clock;
             foreach (Behaviour b in Live().Where(b => !b.started))
             {

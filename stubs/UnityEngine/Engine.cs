@@ -144,7 +144,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float time { get; internal set; }
     }
 
     // Host side: not Unity API, the least that lets a program play the host's part.
@@ -201,11 +200,7 @@ namespace UnityEngine
         {
             frame++;
             clock += frameTime * Time.timeScale;
-            Time.time = (float)clock;
-            foreach (Behaviour b in Live().Where(b => !b.started))
-            {
-                if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
-            }
+            foreach (Behaviour b in Live()) if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (Behaviour b in Live()) if (b.live && b.started) Call(b, "Update");
             foreach (var timer in timers.Where(t => t.at <= clock + 1e-6).ToList())
             {
@@ -249,7 +244,6 @@ namespace UnityEngine
             timers.Clear();
             clock = 0;
             frame = 0;
-            Time.time = 0;
             Time.timeScale = 1;
             click = null;
             PlayerPrefs.DeleteAll();

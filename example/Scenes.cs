@@ -212,6 +212,17 @@ public static class Scenes
         NewButton("Camera Button", canvas).gameObject.AddComponent<ChangeCamera>();
         Add<Slider>("Sensitivity", canvas).gameObject.AddComponent<SensitivityController>();
 
+        GameObject managers = Go("Race Managers");
+        managers.AddComponent<RewardManager>().rewards = new List<RewardManager.RewardData>
+        {
+            new RewardManager.RewardData { gloryPoints = 3, px = 100, rank = 12, coins = 500, hardCoins = 5, pack = racePack },
+            new RewardManager.RewardData { gloryPoints = 2, px = 60, rank = 8, coins = 300 },
+            new RewardManager.RewardData { gloryPoints = 1, px = 30, rank = 4, coins = 150 },
+            new RewardManager.RewardData { px = 10, rank = -5, coins = 50 }
+        };
+        managers.AddComponent<GameServicesManager>();
+        managers.AddComponent<ContentSetter>();
+
         EndPanelSetter end = Add<EndPanelSetter>("End Panel", canvas);
         GameObject popUp = end.popUp = Go("End PopUp", end.gameObject, false);
         end.result = Add<Text>("Result", popUp);
@@ -225,17 +236,6 @@ public static class Scenes
         end.packText = Add<Text>("Pack", end.resourcePack = Go("Resource Pack", popUp));
         end.packIcon = Add<Image>("Pack Icon", end.resourcePack);
         end.button = NewButton("Continue", popUp);
-
-        GameObject managers = Go("Race Managers");
-        managers.AddComponent<RewardManager>().rewards = new List<RewardManager.RewardData>
-        {
-            new RewardManager.RewardData { gloryPoints = 3, px = 100, rank = 12, coins = 500, hardCoins = 5, pack = racePack },
-            new RewardManager.RewardData { gloryPoints = 2, px = 60, rank = 8, coins = 300 },
-            new RewardManager.RewardData { gloryPoints = 1, px = 30, rank = 4, coins = 150 },
-            new RewardManager.RewardData { px = 10, rank = -5, coins = 50 }
-        };
-        managers.AddComponent<GameServicesManager>();
-        managers.AddComponent<ContentSetter>();
     }
 
     private static GameObject Go(string name, GameObject parent = null, bool active = true, string tag = "Untagged")

@@ -77,7 +77,7 @@ public class RewardTests : GameTest
         Assert.Equal(("+100", "+12", "+500", "+5", "Race Pack"), (Label("Px"), Label("Rank"), Label("Coins Won"), Label("Hard Coins Won"), Label("Pack")));
         Assert.Equal("Race Pack", Host.Find<Image>("Pack Icon").sprite.name);
         Assert.Equal((550, 5, 12, 3, 2), (GuiManager.coins, GuiManager.hardCoins, GuiManager.rank, GloryRewardManager.instance.gloryPoints, Scenes.gloves.amount));
-        Assert.Contains("ReportScore trophies", log);
+        Assert.Contains("ReportScore trophies 12", log);
         Assert.Contains("ReportProgress winner 100", log);
 
         Time.timeScale = 0;

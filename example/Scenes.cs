@@ -25,7 +25,7 @@ public static class Scenes
     // The engine starts the Boot scene and builds each scene that the game loads.
     public static void Start()
     {
-        SceneManager.sceneLoaded += name => (name == "Race" ? (System.Action)Race : MainMenu)();
+        SceneManager.sceneLoaded += (scene, mode) => (scene.name == "Race" ? (System.Action)Race : MainMenu)();
         Host.Build(Boot);
     }
 
@@ -79,7 +79,7 @@ public static class Scenes
         ClassicItemShopSetter shop = NewButton("Shop", panels.hardCoinsPopUp).gameObject.AddComponent<ClassicItemShopSetter>();
         shop.amount = 10;
         shop.price = 100;
-        shop.icon = new Sprite { name = "Gold" };
+        shop.icon = Icon("Gold");
         shop.amountLab = Add<Text>("Shop Amount", shop.gameObject);
         shop.priceLab = Add<Text>("Shop Price", shop.gameObject);
         shop.iconImg = Add<Image>("Shop Icon", shop.gameObject);
@@ -145,8 +145,8 @@ public static class Scenes
         NewButton("Privacy Policy", canvas).gameObject.AddComponent<GoToURL>().url = "https://example.com/privacy";
 
         ControlSelection controls = Add<ControlSelection>("Controls", canvas);
-        controls.blue = new Sprite { name = "Blue" };
-        controls.red = new Sprite { name = "Red" };
+        controls.blue = Icon("Blue");
+        controls.red = Icon("Red");
         controls.tilt = Go("Tilt Preview", controls.gameObject);
         controls.touch = Go("Touch Preview", controls.gameObject);
         controls.normal = Go("Normal Preview", controls.gameObject);
@@ -194,7 +194,7 @@ public static class Scenes
         {
             weather.weatherFx.Add(Add<ParticleSystem>(fx, weather.gameObject));
             weather.weatherFx[weather.weatherFx.Count - 1].gameObject.SetActive(false);
-            weather.skyboxes.Add(new Material { name = fx + " Sky" });
+            weather.skyboxes.Add(new Material(Shader.Find("Skybox/6 Sided")) { name = fx + " Sky" });
         }
 
         TreesAsigner trees = Add<TreesAsigner>("Trees", null);
@@ -287,10 +287,17 @@ public static class Scenes
     {
         CardInfo card = ScriptableObject.CreateInstance<CardInfo>();
         card.name = card.cardName = name;
-        card.icon = new Sprite { name = name };
+        card.icon = Icon(name);
         card.requiredAmounts = new List<int> { 5, 10, 20 };
         card.requiredPrices = new List<int> { 100, 250, 500 };
         return card;
+    }
+
+    private static Sprite Icon(string name)
+    {
+        Sprite sprite = Sprite.Create(Texture2D.whiteTexture, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+        sprite.name = name;
+        return sprite;
     }
 
     private static ItemInfo Item(string id, string name, ItemInfo.itemTypes type, CardInfo card1, CardInfo card2, int coins, int hardCoins, bool owned, params ItemInfo.unlockModes[] unlockBy)
@@ -298,7 +305,7 @@ public static class Scenes
         ItemInfo item = ScriptableObject.CreateInstance<ItemInfo>();
         item.name = item.itemName = name;
         item.id = id;
-        item.icon = new Sprite { name = name };
+        item.icon = Icon(name);
         item.itemType = type;
         item.cards = new List<CardInfo> { card1, card2 };
         item.priceInCoins = coins;
@@ -313,7 +320,7 @@ public static class Scenes
     {
         BoosterPackInfo pack = ScriptableObject.CreateInstance<BoosterPackInfo>();
         pack.name = pack.packName = name;
-        pack.icon = new Sprite { name = name };
+        pack.icon = Icon(name);
         pack.content.coins = coins;
         pack.content.hardCoins = hardCoins;
         pack.content.cards.Add(new BoosterPackInfo.CardSetup { card = card, amount = cards });

@@ -170,13 +170,13 @@ namespace UnityEngine
             }
         }
 
-        internal static void LoadScene(string sceneName, Action<string> sceneLoaded)
+        internal static void LoadScene(Action sceneLoaded)
         {
             foreach (GameObject go in GameObject.all.Where(g => !Ancestors(g).Append(g).Any(a => a.kept)).ToList())
             {
                 Remove(go);
             }
-            Build(() => sceneLoaded?.Invoke(sceneName));
+            Build(sceneLoaded);
         }
 
         private static IEnumerable<GameObject> Ancestors(GameObject go)

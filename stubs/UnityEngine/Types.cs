@@ -65,6 +65,8 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
+        internal Sprite() { }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
     public class TextAsset : Object
@@ -73,7 +75,16 @@ namespace UnityEngine
         public TextAsset(string text) { this.text = text; }
     }
 
-    public class Material : Object { }
+    public class Shader : Object
+    {
+        private Shader() { }
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        public Material(Shader shader) { }
+    }
     public class Mesh : Object { }
 
     public class MeshFilter : Component

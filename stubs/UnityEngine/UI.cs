@@ -7,6 +7,7 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public class UnityEvent
     {
@@ -64,11 +65,18 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // Host side: raised with the scene's name once the old scene is gone; the host builds it.
-        public static event Action<string> sceneLoaded;
+        // Raised once the old scene is gone; the host builds the scene it names.
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        public static void LoadScene(string sceneName) => Host.LoadScene(sceneName, sceneLoaded);
+        public static void LoadScene(string sceneName) => Host.LoadScene(() => sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single));
 
         internal static void Reset() => sceneLoaded = null;
     }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
+    public enum LoadSceneMode { Single, Additive }
 }

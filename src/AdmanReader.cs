@@ -99,6 +99,11 @@ public class AdmanReader : MonoBehaviour
     {
         if (readBanner && readRewarded && readFullScreen)
         {
+            if (version < sheetVersion)
+            {
+                version = sheetVersion;
+            }
+
             CastRead();
         }
     }
@@ -143,7 +148,7 @@ public class AdmanReader : MonoBehaviour
 
             if (version < v)
             {
-                version = v;
+                sheetVersion = v;
                 DownloadData();
             }
             else
@@ -227,6 +232,7 @@ public class AdmanReader : MonoBehaviour
             }
             else
             {
+                PlayerPrefs.SetString(fullScreenMediation_key + (pos.row - fullScreenMediationFirst_pos.row), networks.none.ToString());
                 readFullScreen = true;
             }
         }
@@ -248,6 +254,7 @@ public class AdmanReader : MonoBehaviour
             }
             else
             {
+                PlayerPrefs.SetString(rewardedMediation_key + (pos.row - rewardedMediationFirst_pos.row), networks.none.ToString());
                 readRewarded = true;
             }
         }
@@ -268,6 +275,7 @@ public class AdmanReader : MonoBehaviour
             }
             else
             {
+                PlayerPrefs.SetString(bannerMediation_key + (pos.row - bannerMediationFirst_pos.row), networks.none.ToString());
                 readBanner = true;
             }
         }

@@ -223,6 +223,11 @@ public class AdsKrakenManager : MonoBehaviour
         currentInterstitial = defaultInterstitial;
         currentUrl = defaultUrl;
 
+        if (AdsKrakenReader.instance.krakenList != null && AdsKrakenReader.instance.krakenList.Count <= index)
+        {
+            index = 0;
+        }
+
         if (AdsKrakenReader.instance.krakenList != null && AdsKrakenReader.instance.krakenList.Count > index)
         {
             currentUrl = AdsKrakenReader.instance.krakenList[index].url;

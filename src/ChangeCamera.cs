@@ -18,6 +18,7 @@ public class ChangeCamera : MonoBehaviour
     void OnDisable()
     {
         AuxAutoAcceleration.VehicleSpawned -= Init;
+        GetComponent<Button>().onClick.RemoveListener(Change);
     }
 
     public void Init()

@@ -17,6 +17,8 @@ public class MoreCoinsSetter : MonoBehaviour
     public Image changeButton;
     public Text changeButtonText;
 
+    private bool active;
+
     void Start()
     {
         watchButton.GetComponent<Button>().onClick.AddListener(WatchButton);
@@ -54,11 +56,18 @@ public class MoreCoinsSetter : MonoBehaviour
             return;
         }
 
+        active = true;
         Adman.instance.ShowRewardedAd();
     }
 
     private void GetReward()
     {
+        if (active == false)
+        {
+            return;
+        }
+        active = false;
+
         GuiManager.coins += watchAmount;
         MsgManager.SendMsg("Congratulations, you have obtained " + watchAmount + " COINS.");
     }

@@ -21,7 +21,7 @@ public class SensitivityController : MonoBehaviour
 
     void Init()
     {
-        ccPlayer = GameObject.FindGameObjectWithTag("Player").GetComponent<Car_Controller>();
+        ccPlayer = GameObject.FindGameObjectWithTag("Player")?.GetComponent<Car_Controller>();
         slider = GetComponent<Slider>();
         slider.value = SerializationManager.ReadFileInt("Sensitivity", 3);
     }

@@ -45,6 +45,20 @@ public class AdsTests : GameTest
     }
 
     [Fact]
+    public void ANewerSheetIsSavedOnlyOnceFullyRead()
+    {
+        PlayerPrefs.SetInt("sheetVersion", 1);
+        PlayerPrefs.SetString("bannerMediation2", "unityAds"); // version 1 had a longer banner list
+        Scenes.Start();
+        Host.Run(0.1f);
+        Assert.Equal(2, AdmanReader.instance.sheetVersion);
+        Assert.Equal(1, PlayerPrefs.GetInt("sheetVersion")); // closed now, the next launch downloads again
+
+        Host.Run(1);
+        Assert.Equal((2, "none"), (PlayerPrefs.GetInt("sheetVersion"), PlayerPrefs.GetString("bannerMediation2")));
+    }
+
+    [Fact]
     public void WithoutConnectionItRetriesEveryThreeSeconds()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
@@ -147,5 +161,13 @@ public class AdsTests : GameTest
         Host.Click(1000, 600);
         Assert.Contains("OpenURL https://example.com/apps/puzzle", Logged(Host.Frame));
         Assert.True(EventSystem.current.enabled);
+    }
+
+    [Fact]
+    public void HouseAdsStartOverWhenTheSavedIndexIsPastTheList()
+    {
+        PlayerPrefs.SetInt("adsKrakenIndex", 2); // saved while the list was longer
+        StartGame();
+        Assert.Equal("https://example.com/apps/racer", Host.Find<AdsKrakenManager>("AdsKraken").currentUrl);
     }
 }

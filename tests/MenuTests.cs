@@ -163,7 +163,7 @@ public class MenuTests : GameTest
         Assert.Equal((0, 0), (GuiManager.hardCoins, Scenes.tires.amount));
 
         Host.Press("Limited Offer Video");
-        Assert.Equal((20, 10), (GuiManager.hardCoins, Scenes.tires.amount));
+        Assert.Equal((20, 10, 500), (GuiManager.hardCoins, Scenes.tires.amount, GuiManager.coins));
     }
 
     [Fact]

@@ -19,6 +19,8 @@ public class RaceTests : GameTest
         StartRace("Desert");
         PlayerCamera camera = Host.Find<PlayerCamera>("Main Camera");
         Assert.Equal((PlayerCamera.CameraMode.Chase, false, true, 3f), (camera.cameraMode, Shown("Steering Hand"), Shown("Body"), Host.Find<Camera>("Main Camera").nearClipPlane));
+        Host.Find("Camera Button").SetActive(false);
+        Host.Find("Camera Button").SetActive(true);
 
         Host.Press("Camera Button");
         Assert.Equal((PlayerCamera.CameraMode.FirstPerson, true, false, 0.2f), (camera.cameraMode, Shown("Steering Hand"), Shown("Body"), Host.Find<Camera>("Main Camera").nearClipPlane));
@@ -74,6 +76,23 @@ public class RaceTests : GameTest
 
         RestartRace();
         Assert.Equal(value, Host.Find<Slider>("Sensitivity").value);
+    }
+
+    [Fact]
+    public void SensitivityControllerEnabledBeforeThePlayerCarSpawns()
+    {
+        StartGame();
+        Slider slider = new GameObject("Sensitivity").AddComponent<Slider>();
+        SensitivityController controller = slider.gameObject.AddComponent<SensitivityController>();
+        Assert.Equal(3, slider.value);
+
+        GameObject car = new GameObject("Player Car") { tag = "Player" };
+        car.AddComponent<Car_Controller>();
+        car.AddComponent<AuxAutoAcceleration>();
+        Host.Frame();
+        slider.value = 4;
+        controller.ChangeSensitivity();
+        Assert.Equal(1, car.GetComponent<Car_Controller>().sensitivityFactor);
     }
 
     [Theory]

@@ -58,30 +58,30 @@ public class ControlSelection : MonoBehaviour
 
     private void TiltRace()
     {
-        tilt.SetActive(value: true);
-        touch.SetActive(value: false);
-        normal.SetActive(value: false);
+        tilt.SetActive(true);
+        touch.SetActive(false);
+        normal.SetActive(false);
     }
 
     private void TouchRace()
     {
-        tilt.SetActive(value: false);
-        touch.SetActive(value: true);
-        normal.SetActive(value: false);
+        tilt.SetActive(false);
+        touch.SetActive(true);
+        normal.SetActive(false);
     }
 
     private void NormalRace()
     {
-        tilt.SetActive(value: false);
-        touch.SetActive(value: false);
-        normal.SetActive(value: true);
+        tilt.SetActive(false);
+        touch.SetActive(false);
+        normal.SetActive(true);
     }
 
     public void Tilt()
     {
-        tilt.SetActive(value: true);
-        touch.SetActive(value: false);
-        normal.SetActive(value: false);
+        tilt.SetActive(true);
+        touch.SetActive(false);
+        normal.SetActive(false);
         tiltBtn.GetComponent<Image>().sprite = red;
         touchBtn.GetComponent<Image>().sprite = blue;
         normalBtn.GetComponent<Image>().sprite = blue;
@@ -91,9 +91,9 @@ public class ControlSelection : MonoBehaviour
 
     public void Touch()
     {
-        tilt.SetActive(value: false);
-        touch.SetActive(value: true);
-        normal.SetActive(value: false);
+        tilt.SetActive(false);
+        touch.SetActive(true);
+        normal.SetActive(false);
         tiltBtn.GetComponent<Image>().sprite = blue;
         touchBtn.GetComponent<Image>().sprite = red;
         normalBtn.GetComponent<Image>().sprite = blue;
@@ -103,9 +103,9 @@ public class ControlSelection : MonoBehaviour
 
     public void Normal()
     {
-        tilt.SetActive(value: false);
-        touch.SetActive(value: false);
-        normal.SetActive(value: true);
+        tilt.SetActive(false);
+        touch.SetActive(false);
+        normal.SetActive(true);
         tiltBtn.GetComponent<Image>().sprite = blue;
         touchBtn.GetComponent<Image>().sprite = blue;
         normalBtn.GetComponent<Image>().sprite = red;

@@ -13,7 +13,7 @@ public class WeatherManager : MonoBehaviour
     [Range(0, 100)]
     public int weatherFxProbability; // I prefer 45 on a gameplay basis
 
-    private int selectedIndex = new int();
+    private int selectedIndex;
     private ParticleSystem.MainModule selectedFx;
 
     void OnEnable()

@@ -70,7 +70,7 @@ public class CardSetter : MonoBehaviour
 
         icon.sprite = card.icon;
         cardName.text = card.cardName;
-        bar.fillAmount = (float)card.amount / (float)card.GetRequiredAmount();
+        bar.fillAmount = (float)card.amount / card.GetRequiredAmount();
         amount.text = card.amount + "/" + card.GetRequiredAmount();
         bar.transform.parent.gameObject.SetActive(!card.CanUpgrade() || amountOfCards != null); // if it can be upgraded don't show unless it's part of open pack UI
         level.text = card.level.ToString();
